@@ -59,8 +59,6 @@ namespace UnityEngine
                 PlayerLoop.objects.Remove(go);
                 PlayerLoop.Stop(go);
             }
-            else if (obj is Component component)
-                component.gameObject.components.Remove(component);
         }
     }
 #pragma warning restore CS0660, CS0661
@@ -104,11 +102,11 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public bool CompareTag(string tag) => this.tag == tag;
 
