@@ -11,8 +11,6 @@ namespace UnityEngine
 #pragma warning disable CS0660, CS0661
     public class Object
     {
-        static int nextId;
-        internal int id = ++nextId;
         internal bool destroyed;
         string objectName;
 
@@ -35,14 +33,13 @@ namespace UnityEngine
             foreach (Component component in original.components.Where(c => !(c is Transform)))
             {
                 Component clone = (Component)component.MemberwiseClone();
-                clone.id = ++nextId;
                 clone.gameObject = copy;
                 if (clone is MonoBehaviour script)
                     script.awoken = script.started = false;
                 copy.components.Add(clone);
             }
             copy.transform.position = position;
-            if (!PlayerLoop.building && copy.activeSelf)
+            if (!PlayerLoop.building)
                 copy.Activate();
             return copy;
         }

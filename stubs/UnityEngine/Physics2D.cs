@@ -118,17 +118,19 @@ namespace UnityEngine
             return enter <= leave ? enter : float.MaxValue;
         }
 
-        static List<BoxCollider2D> Colliders() =>
-            PlayerLoop.objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(c => c.enabled).ToList();
+        static IEnumerable<T> Active<T>() => PlayerLoop.objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<T>());
+
+        static List<BoxCollider2D> Colliders() => Active<BoxCollider2D>().Where(c => c.enabled).ToList();
 
         static bool Overlap(BoxCollider2D a, BoxCollider2D b) =>
             Math.Abs(a.transform.position.x - b.transform.position.x) < (a.size.x + b.size.x) / 2
             && Math.Abs(a.transform.position.y - b.transform.position.y) < (a.size.y + b.size.y) / 2;
 
         // Moves the Dynamic bodies, then sends the messages of the pairs that begin or stop touching.
+        // The scene keeps its objects in order, so a pair keeps its order from one step to the next.
         internal static void Simulate(float step)
         {
-            foreach (Rigidbody2D body in PlayerLoop.objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<Rigidbody2D>()).Where(b => b.bodyType == RigidbodyType2D.Dynamic))
+            foreach (Rigidbody2D body in Active<Rigidbody2D>().Where(b => b.bodyType == RigidbodyType2D.Dynamic))
             {
                 body.velocity += new Vector2(gravity.x * step, gravity.y * step);
                 body.position += new Vector2(body.velocity.x * step, body.velocity.y * step);
@@ -137,11 +139,8 @@ namespace UnityEngine
             HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
-                {
-                    BoxCollider2D a = boxes[i].id < boxes[j].id ? boxes[i] : boxes[j], b = a == boxes[i] ? boxes[j] : boxes[i];
-                    if (a.gameObject != b.gameObject && (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && Overlap(a, b))
-                        now.Add((a, b));
-                }
+                    if (boxes[i].gameObject != boxes[j].gameObject && (boxes[i].GetComponent<Rigidbody2D>() != null || boxes[j].GetComponent<Rigidbody2D>() != null) && Overlap(boxes[i], boxes[j]))
+                        now.Add((boxes[i], boxes[j]));
             foreach ((BoxCollider2D a, BoxCollider2D b) in now.Where(p => !touching.Contains(p)).ToList())
             {
                 if (a.isTrigger || b.isTrigger)

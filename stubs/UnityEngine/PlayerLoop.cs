@@ -48,7 +48,7 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Running()
         {
             foreach (MonoBehaviour script in objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()))
-                if (!script.destroyed && script.enabled && script.gameObject.activeSelf && script.gameObject.inScene)
+                if (!script.destroyed && script.enabled && script.gameObject.activeSelf)
                     yield return script;
         }
 
@@ -117,9 +117,7 @@ namespace UnityEngine.SceneManagement
             PlayerLoop.building = true;
             builders[sceneName]();
             PlayerLoop.building = false;
-            foreach (GameObject go in PlayerLoop.objects.ToList())
-                if (go.activeSelf && !go.destroyed)
-                    go.Activate();
+            PlayerLoop.objects.ToList().ForEach(go => go.Activate());
         }
     }
 }
