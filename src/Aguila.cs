@@ -18,6 +18,7 @@ public class Aguila : MonoBehaviour
     private Vector3 posInicial;
     private float fuerzaVerticalInicial;
     private float stamina;
+    private bool bajando = false;
 
     public Transform groundCheck;
     public bool grounded = false;
@@ -60,7 +61,6 @@ public class Aguila : MonoBehaviour
     void FixedUpdate()
     {
         Vector3 posActual = gameObject.transform.position;
-        bool bajando = false;
         float x = Input.GetAxis("Horizontal");
         float y = Input.GetAxis("Vertical");
 

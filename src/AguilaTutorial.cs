@@ -19,6 +19,7 @@ public class AguilaTutorial : MonoBehaviour
     private Vector3 posInicial;
 
     private float stamina;
+    private bool izquierda = false;
 
     public Transform groundCheck; //Componente que indica donde empieza la linea de deteccion del suelo
 
@@ -65,11 +66,10 @@ public class AguilaTutorial : MonoBehaviour
     private void FixedUpdate()
     {
         Vector3 posicionActual = transform.position;
-        bool izquierda = false;
         float charMoveX = Input.GetAxis("Horizontal");
         float charMoveY = Input.GetAxis("Vertical");
 
-        // izquierda is reset to false every step, so only this branch can take effect.
+        // Pressing down raises the vertical speed by one; pressing up afterwards restores it.
         if (charMoveY < 0 && !izquierda)
         {
             fuerzaVertical = fuerzaVerticalInicial + 1;

@@ -23,6 +23,8 @@ public class SegundoNivel : MonoBehaviour
     private bool pos3Activa;
     private int valorRandom1 = 1;
     private int valorRandom2 = 3;
+    private int valor;
+    private int valor2;
 
     void Start()
     {
@@ -119,8 +121,6 @@ public class SegundoNivel : MonoBehaviour
 
     void DañoGolem(string mano)
     {
-        int valor = 0;
-        int valor2 = 0;
         if (mano == "ManoIzq" && valor < 2) valor += 1;
         if (mano == "ManoDer" && valor2 < 2) valor2 += 1;
 

@@ -52,9 +52,7 @@ public class TercerNivel : MonoBehaviour
         //creamos las estalagmitas con una posicion inicial;
         for (int i = 0; i < numEstalagmitas; i++)
         {
-            // The new clone replaces estalagmita, so each one is copied from the previous clone.
-            estalagmita = Instantiate(estalagmita, new Vector3(posInicial.x+distancia,posInicial.y, posInicial.z), Quaternion.identity);
-            estalagmitas[i] = estalagmita;
+            estalagmitas[i] = Instantiate(estalagmita, new Vector3(posInicial.x+distancia,posInicial.y, posInicial.z), Quaternion.identity);
             distancia += distanciaInicial;
         }
     }

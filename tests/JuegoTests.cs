@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -130,8 +131,7 @@ public class JuegoTests
         Cambiar("Aguila");
         Assert.True(De<Aguila>("Aguila").enabled);
         Assert.Equal("Vuelo", Sonido("SoundManager"));
-        Assert.Equal(1, Contar("Estalagmita(Clone)"));
-        Assert.Equal(1, Contar("Estalagmita(Clone)(Clone)(Clone)(Clone)"));
+        Assert.Equal(4, Contar("Estalagmita(Clone)"));
     }
 
     [Theory]
@@ -352,13 +352,13 @@ public class JuegoTests
         Cambiar("Aguila");
         Assert.Equal("EscalagmitaBreak", Sonido("SonidosFondo"));
         Assert.True(De<AudioSource>("SonidosFondo").isPlaying);
-        GameObject estalagmita = Objeto("Estalagmita(Clone)(Clone)(Clone)");
-        Poner("Aguila", 10.5f, 0);
+        GameObject estalagmita = Objeto("Estalagmita(Clone)");
+        Poner("Aguila", 7.5f, 0);
         estalagmita.GetComponent<Rigidbody2D>().isKinematic = false;
         Frames(60);
         Assert.InRange(StaminaAnimal.staminaAguila, 98.5f, 99);
         Assert.Equal("DañoMurcielago", Sonido("SoundManager"));
-        Cerca(new Vector3(10.5f, 5), estalagmita.transform.position);
+        Cerca(new Vector3(7.5f, 5), estalagmita.transform.position);
         Assert.Equal(RigidbodyType2D.Static, estalagmita.GetComponent<Rigidbody2D>().bodyType);
         Frames(50);
         Assert.Equal("Vuelo", Sonido("SoundManager"));
@@ -374,13 +374,20 @@ public class JuegoTests
         Assert.Equal(0, Cayendo());
         Frames(50);
         Assert.InRange(Cayendo(), 1, 2);
+
+        // A second change copies the scene's stalactite again, not the last clone, which is falling.
+        SceneManager.GetActiveScene().GetRootGameObjects().Last(o => o.name.StartsWith("Estalagmita(")).GetComponent<Rigidbody2D>().isKinematic = false;
+        Pulsar(KeyCode.E);
+        StaminaAnimal.staminaAguila = 120;
+        Cambiar("Aguila");
+        Assert.InRange(Cayendo(13), 1, 2);
     }
 
-    private static int Cayendo()
+    private static int Cayendo(float desdeX = 0)
     {
         int cayendo = 0;
         foreach (GameObject objeto in SceneManager.GetActiveScene().GetRootGameObjects())
-            if (objeto.name.StartsWith("Estalagmita(") && objeto.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Dynamic)
+            if (objeto.name.StartsWith("Estalagmita(") && objeto.transform.position.x > desdeX && objeto.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Dynamic)
                 cayendo++;
         return cayendo;
     }
@@ -391,8 +398,8 @@ public class JuegoTests
         Abrir("Nivel3");
         Cambiar("Aguila");
         Pulsar(KeyCode.E);
-        Poner("Aguila", 10.5f, 0);
-        Objeto("Estalagmita(Clone)(Clone)(Clone)").GetComponent<Rigidbody2D>().isKinematic = false;
+        Poner("Aguila", 7.5f, 0);
+        Objeto("Estalagmita(Clone)").GetComponent<Rigidbody2D>().isKinematic = false;
         Frames(60);
         Assert.InRange(StaminaAnimal.staminaAguila, 119, 121);
     }
