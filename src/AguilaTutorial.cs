@@ -19,7 +19,7 @@ public class AguilaTutorial : MonoBehaviour
     private Vector3 posInicial;
 
     private float stamina;
-    private bool izquierda = false;
+    private bool bajando = false;
 
     public Transform groundCheck; //Componente que indica donde empieza la linea de deteccion del suelo
 
@@ -70,16 +70,16 @@ public class AguilaTutorial : MonoBehaviour
         float charMoveY = Input.GetAxis("Vertical");
 
         // Pressing down raises the vertical speed by one; pressing up afterwards restores it.
-        if (charMoveY < 0 && !izquierda)
+        if (charMoveY < 0 && !bajando)
         {
             fuerzaVertical = fuerzaVerticalInicial + 1;
-            izquierda = true;
+            bajando = true;
         }
 
-        if (charMoveY > 0 && izquierda)
+        if (charMoveY > 0 && bajando)
         {
             fuerzaVertical = fuerzaVerticalInicial;
-            izquierda = false;
+            bajando = false;
         }
 
         // With no horizontal input both checks run and the second leaves flipX false.

@@ -8,7 +8,7 @@ public abstract class MoverObjeto : MonoBehaviour
 
     private BoxCollider2D boxcollider;
     private Rigidbody2D rb2d;
-    private float tiempoDeMovida;
+    private float velocidad;
 
     public float Movimiento = 0.1f;
 
@@ -18,20 +18,20 @@ public abstract class MoverObjeto : MonoBehaviour
         boxcollider = GetComponent<BoxCollider2D>();
         rb2d = GetComponent<Rigidbody2D>();
         // The inverse gives speed in units per second. 0.1 gives 10; a value of 0 gives infinity.
-        tiempoDeMovida = 1 / Movimiento;
+        velocidad = 1 / Movimiento;
     }
 
-    protected IEnumerator MovimientoSuave(Vector3 listo)
+    protected IEnumerator MovimientoSuave(Vector3 destino)
     {
-        float Distancia = (transform.position - listo).sqrMagnitude;
+        float Distancia = (transform.position - destino).sqrMagnitude;
 
         // Comparing squared distance avoids a square root. The loop yields once per frame until
         // the target is reached.
         while (Distancia > float.Epsilon)
         {
-            Vector3 nuevaPosicion = Vector3.MoveTowards(rb2d.position, listo, tiempoDeMovida * Time.deltaTime);
+            Vector3 nuevaPosicion = Vector3.MoveTowards(rb2d.position, destino, velocidad * Time.deltaTime);
             rb2d.MovePosition(nuevaPosicion);
-            Distancia = (transform.position - listo).sqrMagnitude;
+            Distancia = (transform.position - destino).sqrMagnitude;
             yield return null;
         }
     }

@@ -23,8 +23,8 @@ public class SegundoNivel : MonoBehaviour
     private bool pos3Activa;
     private int valorRandom1 = 1;
     private int valorRandom2 = 3;
-    private int valor;
-    private int valor2;
+    private int dañoManoIzq;
+    private int dañoManoDer;
 
     void Start()
     {
@@ -121,8 +121,8 @@ public class SegundoNivel : MonoBehaviour
 
     void DañoGolem(string mano)
     {
-        if (mano == "ManoIzq" && valor < 2) valor += 1;
-        if (mano == "ManoDer" && valor2 < 2) valor2 += 1;
+        if (mano == "ManoIzq" && dañoManoIzq < 2) dañoManoIzq += 1;
+        if (mano == "ManoDer" && dañoManoDer < 2) dañoManoDer += 1;
 
     }
 }
