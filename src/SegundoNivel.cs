@@ -45,7 +45,7 @@ public class SegundoNivel : MonoBehaviour
                 case 1:
                     if (!pos1Activa)
                     {
-                        GameObject tempGameObject = Instantiate(objetoMovible, posA, Quaternion.identity);
+                        Instantiate(objetoMovible, posA, Quaternion.identity);
                         objetosActivos += 1;
                         pos1Activa = true;
                     }
@@ -55,7 +55,7 @@ public class SegundoNivel : MonoBehaviour
                 case 2:
                     if (!pos2Activa)
                     {
-                        GameObject tempGameObject = Instantiate(objetoMovible, posB, Quaternion.identity);
+                        Instantiate(objetoMovible, posB, Quaternion.identity);
                         objetosActivos += 1;
                         pos2Activa = true;
                     }
@@ -66,7 +66,7 @@ public class SegundoNivel : MonoBehaviour
 
                     if (!pos3Activa)
                     {
-                        GameObject tempGameObject = Instantiate(objetoMovible, posC, Quaternion.identity);
+                        Instantiate(objetoMovible, posC, Quaternion.identity);
                         objetosActivos += 1;
                         pos3Activa = true;
                     }

@@ -70,13 +70,10 @@ public class TercerNivel : MonoBehaviour
     private void Lanzar()
     {
         sonidosFondo.EscalagmitaBreak();
-        Vector3 pos1, pos2;
         // The upper bound is exclusive and both picks can match, so one or two stalactites fall.
         int random = Random.Range(0, numEstalagmitas);
         estalagmitas[random].GetComponent<Rigidbody2D>().isKinematic = false;
-        pos1=estalagmitas[random].transform.position;
         int random2 = Random.Range(0, numEstalagmitas);
         estalagmitas[random2].GetComponent<Rigidbody2D>().isKinematic = false;
-        pos2 = estalagmitas[random2].transform.position;
     }
 }
